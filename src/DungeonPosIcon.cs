@@ -1,0 +1,8 @@
+using UnityEngine;
+using BattleField;
+
+/// <summary>
+/// Marker component with no members; it only tags a GameObject.
+/// </summary>
+public class DungeonPosIcon : MonoBehaviour {
+}
