@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using c2g;
 using CrystalNetClient;
 using core.ProtoEnum;

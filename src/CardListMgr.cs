@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using CrystalNetClient;
 using core;
 using c2g;
@@ -13,7 +12,7 @@ public partial class CardListMgr : PluginSingleton<CardListMgr>
     /// Holds one entry per server sId; RefreshCardInfo replaces a card in place rather than adding
     /// a duplicate.
     /// </summary>
-    public List<CardInfo> cardList;
+    public List<CardInfo> cardList = new List<CardInfo>();
 
     /// <summary>
     /// 拥有的卡牌数量上限

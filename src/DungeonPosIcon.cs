@@ -1,5 +1,4 @@
 using UnityEngine;
-using BattleField;
 
 /// <summary>
 /// Marker component with no members; it only tags a GameObject.

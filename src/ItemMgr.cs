@@ -4,6 +4,7 @@ using CrystalNetClient;
 
 using c2g;
 using core;
+using ProtoEnum = core.ProtoEnum;
 using UnityEngine;
 
 public class ItemMgr:PluginSingleton<ItemMgr>

@@ -45,7 +45,8 @@ public class OrtCameraAdjustor : MonoBehaviour
     /// </summary>
     void SetCameraSize()
     {
-        
+        // A screen narrower than the original grows the size so the original width stays in view.
+        GetComponent<Camera>().orthographicSize = defSize * Mathf.Max(1f, originalWidth / originalHeight * Screen.height / Screen.width);
     }
 
 }

@@ -1,0 +1,9 @@
+public class ActivityMgr : PluginSingleton<ActivityMgr>
+{
+    public bool redFlag;
+
+    public void RefreshRedFlag()
+    {
+        redFlag = ItemMgr.Instance.BagHasNew();
+    }
+}

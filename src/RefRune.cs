@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+public class RefRune
+{
+    public static Dictionary<int, RefRune> runes = new Dictionary<int, RefRune>();
+
+    public int ID;
+    public RuneMaterialType RuneType;
+    public List<int> CostMaterialList = new List<int>();
+    public List<int> CostCountList = new List<int>();
+    public int CostGold;
+    public int NeedLevel;
+
+    public static RefRune GetRef(int _id)
+    {
+        RefRune rune = null;
+        runes.TryGetValue(_id, out rune);
+        return rune;
+    }
+
+    public bool IsChip()
+    {
+        return RuneType == RuneMaterialType.RuneChip;
+    }
+}
