@@ -15,9 +15,7 @@ public class RefCard
 
     public static RefCard GetRef(int _id)
     {
-        RefCard card = null;
-        cards.TryGetValue(_id, out card);
-        return card;
+        return RefLoader.Find(cards, _id);
     }
 
     public List<int> GetCardFateEquipList()

@@ -17,8 +17,6 @@ public class RefEquipInfo
 
     public static RefEquipInfo GetRefEquip(int _id)
     {
-        RefEquipInfo equip = null;
-        equips.TryGetValue(_id, out equip);
-        return equip;
+        return RefLoader.Find(equips, _id);
     }
 }

@@ -10,9 +10,7 @@ public class RefItem
 
     public static RefItem GetRefItem(int _id)
     {
-        RefItem item = null;
-        items.TryGetValue(_id, out item);
-        return item;
+        return RefLoader.Find(items, _id);
     }
 
     public string GetName()

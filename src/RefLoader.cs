@@ -23,6 +23,16 @@ public static class RefLoader
         RefSuitAttribute.suitAttrs = Load<RefSuitAttribute>("RefSuitAttribute", r => r.ID);
     }
 
+    /// <summary>
+    /// The row with this id, or null when the table has none.
+    /// </summary>
+    public static T Find<T>(Dictionary<int, T> _rows, int _id) where T : class
+    {
+        T row = null;
+        _rows.TryGetValue(_id, out row);
+        return row;
+    }
+
     static Dictionary<int, T> Load<T>(string _table, Func<T, int> _key)
     {
         Dictionary<int, T> rows = new Dictionary<int, T>();

@@ -13,9 +13,7 @@ public class RefRune
 
     public static RefRune GetRef(int _id)
     {
-        RefRune rune = null;
-        runes.TryGetValue(_id, out rune);
-        return rune;
+        return RefLoader.Find(runes, _id);
     }
 
     public bool IsChip()

@@ -19,9 +19,7 @@ public class RefUniformItem
 
     public static RefUniformItem GetRef(int _id)
     {
-        RefUniformItem item = null;
-        items.TryGetValue(_id, out item);
-        return item;
+        return RefLoader.Find(items, _id);
     }
 
     public static int GetUniformItemId(PrizeType _type, int _id)
