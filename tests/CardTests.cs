@@ -29,14 +29,6 @@ public class CardTests : GameTest
             Reply(3, 57, new S_CardReBreakComplete.data { res = _res, cardBreakInfo = info });
     }
 
-    static void Sends(Action _send, params object[] _expected)
-    {
-        Session.session.sent.Clear();
-        _send();
-        NetworkPacket sent = Assert.Single(Session.session.sent);
-        Assert.Equal(_expected, new object[] { sent.group, sent.id }.Concat(sent.values));
-    }
-
     [Fact]
     public void CardListRepliesKeepOneEntryPerSidAskForTeamAndAnnounceCount()
     {

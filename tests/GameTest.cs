@@ -61,6 +61,17 @@ public abstract class GameTest : IDisposable
         return messages.FindAll(m => m.Key == _type).ConvertAll(m => m.Value);
     }
 
+    /// <summary>
+    /// Runs one send and checks that exactly that request reached the server stand-in.
+    /// </summary>
+    protected static void Sends(Action _send, int _group, int _id, params object[] _values)
+    {
+        Session.session.sent.Clear();
+        _send();
+        NetworkPacket sent = Assert.Single(Session.session.sent);
+        Assert.Equal(new object[] { _group, _id, _values }, new object[] { sent.group, sent.id, sent.values });
+    }
+
     protected static NetworkPacket LastSent()
     {
         return Session.session.sent[Session.session.sent.Count - 1];

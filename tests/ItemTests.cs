@@ -182,50 +182,42 @@ public class ItemTests : GameTest
         Assert.Equal(new object[] { 5L }, Assert.Single(Session.session.sent, p => p.group == 3 && p.id == 2).values);
     }
 
-    void Row(Action _send, int _group, int _id, params object[] _values)
-    {
-        Session.session.sent.Clear();
-        _send();
-        NetworkPacket sent = Assert.Single(Session.session.sent);
-        Assert.Equal(new object[] { _group, _id, _values }, new object[] { sent.group, sent.id, sent.values });
-    }
-
     [Fact]
     public void EachRequestReachesTheServerWithItsGroupIdAndValues()
     {
         ItemMgr m = items;
         List<long> sids = new List<long> { 4, 5 };
-        Row(() => m.Send_RequireItemList(), 8, 0x01);
-        Row(() => m.Send_SellItem(93, 2), 8, 0x04, 93, 2);
-        Row(() => m.Send_UseItem(93, 2), 8, 0x05, 93, 2);
-        Row(() => m.Send_SelectItem(98, new RewardStruct(PrizeType.Item, 93, 1), 2), 8, 0x06, 98, new List<int> { 93 }, 2);
-        Row(() => m.Send_RequireEquipchipList(), 8, 0x11);
-        Row(() => m.Send_RequireCardchipList(), 8, 0x31);
-        Row(() => m.Send_SynthesisCard(1001, 2), 8, 0x34, 1001, 2);
-        Row(() => m.Send_RequireEquipList(), 8, 0x45);
-        Row(() => m.Send_SynthesisEquip(2001, 2), 8, 0x46, 2001, 2);
-        Row(() => m.Send_PutonEquip(7, 1), 8, 0x47, 7L, 1L);
-        Row(() => m.Send_TakedownEquip(7), 8, 0x48, 7L);
-        Row(() => m.Send_EnhanceEquip(7, 3), 8, 0x49, 7L, 3);
-        Row(() => m.Send_0850_PutonEquipSpecial(7, 1, 6), 8, 0x50, 7L, 1L, 6);
-        Row(() => m.Send_0851_TakedownEquipList(sids), 8, 0x51, sids);
-        Row(() => m.Send_RuneList(), 8, 0x61);
-        Row(() => m.Send_SynthesisRune(4002, 2), 8, 0x62, 4002, 2);
-        Row(() => m.Send_PutonRune(1, 4001, 2), 8, 0x63, 1L, 4001, 2);
-        Row(() => m.Send_CardQualityUpWithRune(1), 8, 0x64, 1L);
-        Row(() => m.C2201_RedUpgrade_UpGrade(1), 0x22, 0x01, 1L);
-        Row(() => m.C2203_RedUpgrade_FastUpGrade(1), 0x22, 0x03, 1L);
-        Row(() => m.C2204_RedUpgrade_BeginUpGrade(1), 0x22, 0x04, 1L);
-        Row(() => m.Send_C1110_WashEquip(7, EquipWashType.Advanced, 2), 0x11, 0x10, 7L, 1, 2);
-        Row(() => m.Send_C1111_WashEquipAccept(7), 0x11, 0x11, 7L);
-        Row(() => m.Send_C1112_RefineEquip(7), 0x11, 0x12, 7L);
-        Row(() => m.Send_C1113_RedEquip(7), 0x11, 0x13, 7L);
-        Row(() => m.Send_C11b0_PetChipList(), 0x11, 0xb0);
-        Row(() => m.Send_C1601_GetSignetInfo(), 0x16, 0x01);
-        Row(() => m.Send_C1602_GetGemInfo(), 0x16, 0x02);
-        Row(() => m.Send_C1603_SettingGemToSignet(sids, 3, 1), 0x16, 0x03, sids, 3, 1L);
-        Row(() => m.Send_C1605_ActiveSignet(3), 0x16, 0x05, 3);
-        Row(() => m.Send_C1606_UpgradeGem(sids, 9), 0x16, 0x06, sids, 9L);
-        Row(() => m.Send_C1607_EquipSignet(3, 1), 0x16, 0x07, 3, 1L);
+        Sends(() => m.Send_RequireItemList(), 8, 0x01);
+        Sends(() => m.Send_SellItem(93, 2), 8, 0x04, 93, 2);
+        Sends(() => m.Send_UseItem(93, 2), 8, 0x05, 93, 2);
+        Sends(() => m.Send_SelectItem(98, new RewardStruct(PrizeType.Item, 93, 1), 2), 8, 0x06, 98, new List<int> { 93 }, 2);
+        Sends(() => m.Send_RequireEquipchipList(), 8, 0x11);
+        Sends(() => m.Send_RequireCardchipList(), 8, 0x31);
+        Sends(() => m.Send_SynthesisCard(1001, 2), 8, 0x34, 1001, 2);
+        Sends(() => m.Send_RequireEquipList(), 8, 0x45);
+        Sends(() => m.Send_SynthesisEquip(2001, 2), 8, 0x46, 2001, 2);
+        Sends(() => m.Send_PutonEquip(7, 1), 8, 0x47, 7L, 1L);
+        Sends(() => m.Send_TakedownEquip(7), 8, 0x48, 7L);
+        Sends(() => m.Send_EnhanceEquip(7, 3), 8, 0x49, 7L, 3);
+        Sends(() => m.Send_0850_PutonEquipSpecial(7, 1, 6), 8, 0x50, 7L, 1L, 6);
+        Sends(() => m.Send_0851_TakedownEquipList(sids), 8, 0x51, sids);
+        Sends(() => m.Send_RuneList(), 8, 0x61);
+        Sends(() => m.Send_SynthesisRune(4002, 2), 8, 0x62, 4002, 2);
+        Sends(() => m.Send_PutonRune(1, 4001, 2), 8, 0x63, 1L, 4001, 2);
+        Sends(() => m.Send_CardQualityUpWithRune(1), 8, 0x64, 1L);
+        Sends(() => m.C2201_RedUpgrade_UpGrade(1), 0x22, 0x01, 1L);
+        Sends(() => m.C2203_RedUpgrade_FastUpGrade(1), 0x22, 0x03, 1L);
+        Sends(() => m.C2204_RedUpgrade_BeginUpGrade(1), 0x22, 0x04, 1L);
+        Sends(() => m.Send_C1110_WashEquip(7, EquipWashType.Advanced, 2), 0x11, 0x10, 7L, 1, 2);
+        Sends(() => m.Send_C1111_WashEquipAccept(7), 0x11, 0x11, 7L);
+        Sends(() => m.Send_C1112_RefineEquip(7), 0x11, 0x12, 7L);
+        Sends(() => m.Send_C1113_RedEquip(7), 0x11, 0x13, 7L);
+        Sends(() => m.Send_C11b0_PetChipList(), 0x11, 0xb0);
+        Sends(() => m.Send_C1601_GetSignetInfo(), 0x16, 0x01);
+        Sends(() => m.Send_C1602_GetGemInfo(), 0x16, 0x02);
+        Sends(() => m.Send_C1603_SettingGemToSignet(sids, 3, 1), 0x16, 0x03, sids, 3, 1L);
+        Sends(() => m.Send_C1605_ActiveSignet(3), 0x16, 0x05, 3);
+        Sends(() => m.Send_C1606_UpgradeGem(sids, 9), 0x16, 0x06, sids, 9L);
+        Sends(() => m.Send_C1607_EquipSignet(3, 1), 0x16, 0x07, 3, 1L);
     }
 }
