@@ -13,8 +13,8 @@ public class RefReward
     /// </summary>
     public static int GetValue(int _rewardId, PrizeType _type)
     {
-        RefReward reward = null;
-        if (!rewards.TryGetValue(_rewardId, out reward))
+        RefReward reward = RefLoader.Find(rewards, _rewardId);
+        if (reward == null)
             return 0;
         int value = 0;
         for (int i = 0; i < reward.Types.Count; i++)
