@@ -1358,7 +1358,8 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	}
 	
 	/// <summary>
-	/// Only clears the holder field on each listed piece. Set bonuses and UI are not updated here.
+	/// Clears the holder field on each listed piece and takes the piece out of that card's set
+	/// bonuses, since a later update no longer sees the holder. The UI is not updated here.
 	/// </summary>
 	void OnS0851_TakedownEquipList(NetworkPacket _msg)
 	{
@@ -1368,6 +1369,12 @@ public class ItemMgr:PluginSingleton<ItemMgr>
             var _eq = PluginSingleton<ItemMgr>.Instance.GetEquipInfo(_id);
 			if (_eq != null)
 			{
+				CardInfo _card = PluginSingleton<CardListMgr>.Instance.GetPlayerCardInfo (_eq.equipCardId);
+				if (_card != null)
+				{
+					_card.RemoveCardSuitEquip(_eq.refEquip.SuitID, _eq.refEquip.EquipId);
+					_card.RefreshSuitAttrs();
+				}
 				_eq.equipCardId = 0;
 			}
 		}

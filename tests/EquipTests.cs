@@ -39,6 +39,10 @@ public class EquipTests : GameTest
         Reply(8, 81, new S_TakedownEquipList.data { sId = { 1, 2 } });
         Assert.Empty(items.GetHeroEquip(1));
         Assert.Equal(3, items.GetAllUnEquipedCount());
+        Update(E(1, 3001));
+        Update(E(2, 3002));
+        Assert.Empty(card.suitEquips[1]);
+        Assert.Empty(card.suitAttrs);
     }
 
     [Fact]
