@@ -195,7 +195,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	/// </summary>
 	public static List<EquipInfo> GetEquipList(Predicate<EquipInfo> _predicate, Comparison<EquipInfo> Sort)
 	{
-		List<EquipInfo> _getList = new List<EquipInfo> (PluginSingleton<ItemMgr>.Instance.equipList.Values);
+		List<EquipInfo> _getList = new List<EquipInfo> (ItemMgr.Instance.equipList.Values);
 		if (_predicate != null) 
 		{
 			_getList.RemoveAll (_predicate);
@@ -221,7 +221,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	public static List<GemInfo> GetGemsList(Predicate<GemInfo> _predicate, Comparison<GemInfo> Sort)
 	{
 		List<GemInfo> _getList = new List<GemInfo> ();
-		foreach (var gemInfo in PluginSingleton<ItemMgr>.Instance.gemInfoList.Values)
+		foreach (var gemInfo in ItemMgr.Instance.gemInfoList.Values)
 		{
 			// Gems are cloned, so changes to the returned objects do not reach gemInfoList. The
 			// plain equipment version above does not clone.
@@ -313,7 +313,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	public int GetBagCanMerge()
 	{
 		int count = 0;
-		List<RewardStruct> cardChipList = PluginSingleton<ItemMgr>.Instance.GetCardChipList();
+		List<RewardStruct> cardChipList = ItemMgr.Instance.GetCardChipList();
 		for(int i = 0; i < cardChipList.Count; i++)
 		{
 			RewardStruct reward = cardChipList[i];
@@ -324,7 +324,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			}
 		}
 		
-		List<RewardStruct> equipChipList = PluginSingleton<ItemMgr>.Instance.GetEquipChipList();
+		List<RewardStruct> equipChipList = ItemMgr.Instance.GetEquipChipList();
 		for(int i = 0; i < equipChipList.Count; i++)
 		{
 			RewardStruct reward = equipChipList[i];
@@ -385,8 +385,8 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		// happens for it.
 		if (_suitID == 0) //无套装属性，不做判断
 			return;
-		CardInfo _lastCard = PluginSingleton<CardListMgr>.Instance.GetPlayerCardInfo (_lastSid);
-		CardInfo _newCard = PluginSingleton<CardListMgr>.Instance.GetPlayerCardInfo (_newSid);
+		CardInfo _lastCard = CardListMgr.Instance.GetPlayerCardInfo (_lastSid);
+		CardInfo _newCard = CardListMgr.Instance.GetPlayerCardInfo (_newSid);
 
 		// Replacement case: the same sId now points at a different ref id of red quality (for
 		// example 5001 becoming 5002). The wearing card swaps the old ref for the new one inside
@@ -620,11 +620,11 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	public int GetRefineCnt()
 	{
 		int _refineCnt = 0;
-		for (int i = 0; i < PluginSingleton<CardTeamMgr>.Instance.normalTeam.recordBattle.Count; i++) 
+		for (int i = 0; i < CardTeamMgr.Instance.normalTeam.recordBattle.Count; i++) 
 		{
-			if (PluginSingleton<CardTeamMgr>.Instance.normalTeam.recordBattle[i] != null)
+			if (CardTeamMgr.Instance.normalTeam.recordBattle[i] != null)
 			{
-				List<EquipInfo> _equipInfoList = GetHeroEquip (PluginSingleton<CardTeamMgr>.Instance.normalTeam.recordBattle [i].sId);
+				List<EquipInfo> _equipInfoList = GetHeroEquip (CardTeamMgr.Instance.normalTeam.recordBattle [i].sId);
 				for (int j = 0; j < _equipInfoList.Count; j++) 
 				{
 					if (_equipInfoList [j].GetRefineCnt ())
@@ -633,11 +633,11 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			}
 		}
 		
-		for (int i = 0; i < PluginSingleton<CardTeamMgr>.Instance.normalTeam.recordReserve.Count; i++) 
+		for (int i = 0; i < CardTeamMgr.Instance.normalTeam.recordReserve.Count; i++) 
 		{
-			if (PluginSingleton<CardTeamMgr>.Instance.normalTeam.recordReserve[i] != null) 
+			if (CardTeamMgr.Instance.normalTeam.recordReserve[i] != null) 
 			{
-				List<EquipInfo> _equipInfoList = GetHeroEquip (PluginSingleton<CardTeamMgr>.Instance.normalTeam.recordReserve[i].sId);
+				List<EquipInfo> _equipInfoList = GetHeroEquip (CardTeamMgr.Instance.normalTeam.recordReserve[i].sId);
 				for (int j = 0; j < _equipInfoList.Count; j++) 
 				{
 					if (_equipInfoList[j].GetRefineCnt ())
@@ -664,7 +664,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	{
 		if (_eq.refEquip.SuitID == 0)//非套装装备
 			return false;
-		List<EquipInfo> _list = PluginSingleton<ItemMgr>.Instance.GetHeroEquip (_cardSid);
+		List<EquipInfo> _list = ItemMgr.Instance.GetHeroEquip (_cardSid);
 		foreach (EquipInfo _it in _list) 
 		{
 			if(_it.refEquip.SuitID != 0 && _it.refEquip.SuitID == _eq.refEquip.SuitID)
@@ -679,43 +679,43 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		switch(_type)
 		{
 		case PrizeType.Gold:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.money;
+			return PlayerInforMgr.Instance.playerInfo.money;
 		case PrizeType.Friendship:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.friendPoint;
+			return PlayerInforMgr.Instance.playerInfo.friendPoint;
 		case PrizeType.Crystal:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.crystal;
+			return PlayerInforMgr.Instance.playerInfo.crystal;
 		case PrizeType.Activity:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.activity;
+			return PlayerInforMgr.Instance.playerInfo.activity;
 		case PrizeType.GuildDonate:
-			return PluginSingleton<GuildMgr>.Instance.memberInfo.leftDonate;
+			return GuildMgr.Instance.memberInfo.leftDonate;
 		case PrizeType.FlameGold:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.flameGold; 
+			return PlayerInforMgr.Instance.playerInfo.flameGold; 
 		case PrizeType.TeamExp:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.exp;
+			return PlayerInforMgr.Instance.playerInfo.exp;
 		case PrizeType.ExpDust:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.expDust;
+			return PlayerInforMgr.Instance.playerInfo.expDust;
 		case PrizeType.Item:
-			return PluginSingleton<ItemMgr>.Instance.GetItemCount(_id);
+			return ItemMgr.Instance.GetItemCount(_id);
 		case PrizeType.Card:
-			return PluginSingleton<CardListMgr>.Instance.GetCardCount(_id);
+			return CardListMgr.Instance.GetCardCount(_id);
 		case PrizeType.Equip:
-			return PluginSingleton<ItemMgr>.Instance.GetEquipList(_id).Count;
+			return ItemMgr.Instance.GetEquipList(_id).Count;
 		case PrizeType.Equipchip:
-			return PluginSingleton<ItemMgr>.Instance.GetEquipChipCount(_id);
+			return ItemMgr.Instance.GetEquipChipCount(_id);
 		case PrizeType.Cardchip:
-			return PluginSingleton<ItemMgr>.Instance.GetCardChipCount(_id);
+			return ItemMgr.Instance.GetCardChipCount(_id);
 		case PrizeType.DreamCoin:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.dreamCoins;
+			return PlayerInforMgr.Instance.playerInfo.dreamCoins;
 		case PrizeType.SoulStone:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.soulStone;
+			return PlayerInforMgr.Instance.playerInfo.soulStone;
 		case PrizeType.Rune:
-			return PluginSingleton<ItemMgr>.Instance.GetRuneCount(_id);
+			return ItemMgr.Instance.GetRuneCount(_id);
 		case PrizeType.GuardianChip:
-			return PluginSingleton<GuardianMgr>.Instance.GetGuardianChip(_id).count;
+			return GuardianMgr.Instance.GetGuardianChip(_id).count;
 		case PrizeType.GuardianMat:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.guardian;
+			return PlayerInforMgr.Instance.playerInfo.guardian;
 		case PrizeType.Platinum:
-			return PluginSingleton<PlayerInforMgr>.Instance.playerInfo.platinum;
+			return PlayerInforMgr.Instance.playerInfo.platinum;
 		}
 		return 0;
 	}
@@ -736,7 +736,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		switch (_type) 
 		{
 		case PrizeType.Equip:
-			List<EquipInfo> _eqList = PluginSingleton<ItemMgr>.Instance.GetConsumeEquips(_id);
+			List<EquipInfo> _eqList = ItemMgr.Instance.GetConsumeEquips(_id);
 			int _selfIndex = _eqList.FindIndex((EquipInfo eq) => {
 				return eq.sId == _selfSid;
 			});
@@ -746,7 +746,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			break;
 		case PrizeType.Card:
 			int refId = _id;
-			List<CardInfo> _cardList = PluginSingleton<CardListMgr>.Instance.GetRefIDList(refId);
+			List<CardInfo> _cardList = CardListMgr.Instance.GetRefIDList(refId);
 			_cardList.Sort(CardInfo.CompareSpendCard);
 			int _index = _cardList.FindIndex((CardInfo card) => {
 				return card.sId == _selfSid;
@@ -784,11 +784,11 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	{
 		int _universalCount = 0;
 		if(_starLevel == 3)
-			_universalCount = PluginSingleton<ItemMgr>.Instance.GetItemCount(RefGeneral.GetIntValue("UniversalThreeStarCard", 0));
+			_universalCount = ItemMgr.Instance.GetItemCount(RefGeneral.GetIntValue("UniversalThreeStarCard", 0));
 		if(_starLevel == 4)
-			_universalCount = PluginSingleton<ItemMgr>.Instance.GetItemCount(RefGeneral.GetIntValue("UniversalFourStarCard", 0));
+			_universalCount = ItemMgr.Instance.GetItemCount(RefGeneral.GetIntValue("UniversalFourStarCard", 0));
 		else if(_starLevel == 5)
-			_universalCount = PluginSingleton<ItemMgr>.Instance.GetItemCount(RefGeneral.GetIntValue("UniversalFiveStarCard", 0));
+			_universalCount = ItemMgr.Instance.GetItemCount(RefGeneral.GetIntValue("UniversalFiveStarCard", 0));
 		return _universalCount;
 	}
 	
@@ -808,8 +808,8 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	//检测资源数量
 	public static bool CheckItemCount(PrizeType _type, int _count, int _id, bool _pop = true, int _starLevel = 0)
 	{
-		if (PluginSingleton<GeneralDefine>.Instance.IsCurrency (_type))
-			return PluginSingleton<PlayerInforMgr>.Instance.CheckCurrency (_type, _count, _pop);
+		if (GeneralDefine.Instance.IsCurrency (_type))
+			return PlayerInforMgr.Instance.CheckCurrency (_type, _count, _pop);
 		
 		if(_starLevel == 0)
 		{
@@ -818,7 +818,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		}
 		else
 		{
-			int _universalCount = PluginSingleton<ItemMgr>.Instance.GetUniversalCount(_starLevel);
+			int _universalCount = ItemMgr.Instance.GetUniversalCount(_starLevel);
 			if (GetItemCount (_type, _id) + _universalCount >= _count)
 				return true;
 		}
@@ -954,7 +954,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		if(costCount == 0)
 			return false;
 		
-		if(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.money < refInfo.CostGold * needCount)
+		if(PlayerInforMgr.Instance.playerInfo.money < refInfo.CostGold * needCount)
 			return false;
 		
 		for(int i=0;i<costCount;i++)
@@ -963,7 +963,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			// CostCountList is indexed in parallel with CostMaterialList, so the two lists must
 			// have the same length.
 			int _count = refInfo.CostCountList[i] * needCount;
-			int _runeCount = PluginSingleton<ItemMgr>.Instance.GetRuneCount(_id);
+			int _runeCount = ItemMgr.Instance.GetRuneCount(_id);
 			if(_runeCount < _count)
 			{
 				bool canMakeUpReList = CanMergeRuneEnough(_id,_count - _runeCount);
@@ -977,14 +977,14 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 
 	public bool CheckItemIsNew(int uniformItemId)
 	{
-		return PluginSingleton<ItemMgr>.Instance.newItemList.ContainsKey (PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString () + uniformItemId);
+		return ItemMgr.Instance.newItemList.ContainsKey (PlayerInforMgr.Instance.playerInfo.id.ToString () + uniformItemId);
 	}
 	
 	public void SetItemCheck(int uniformItemId)
 	{
-		if(PluginSingleton<ItemMgr>.Instance.newItemList.ContainsKey(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString() + uniformItemId))
+		if(ItemMgr.Instance.newItemList.ContainsKey(PlayerInforMgr.Instance.playerInfo.id.ToString() + uniformItemId))
 		{
-			PluginSingleton<ItemMgr>.Instance.newItemList.Remove(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString() + uniformItemId);
+			ItemMgr.Instance.newItemList.Remove(PlayerInforMgr.Instance.playerInfo.id.ToString() + uniformItemId);
 		}
 	}
 	
@@ -1095,7 +1095,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			RefreshItem(_rcv.list[i]);
 		}
 		WinMsg.SendMsg (WinMsgType.UpdateUniformItem, new object[] { PrizeType.Item});
-		PluginSingleton<ActivityMgr>.Instance.RefreshRedFlag();
+		ActivityMgr.Instance.RefreshRedFlag();
 	}
 	
 	void OnAddItem(NetworkPacket _msg)
@@ -1117,7 +1117,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		WinMsg.SendMsg (WinMsgType.UpdateUniformItem, new object[] { PrizeType.Item});
 
 		CheckIsNew(PrizeType.Item, _rcv.itemId);
-		PluginSingleton<ActivityMgr>.Instance.RefreshRedFlag();
+		ActivityMgr.Instance.RefreshRedFlag();
 	}
 	
 	/// <summary>
@@ -1128,11 +1128,11 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	void CheckIsNew(PrizeType type, int itemId)
 	{
 		int uniformItemId = RefUniformItem.GetUniformItemId(type, itemId);
-		if(PluginSingleton<ItemMgr>.Instance.newItemList.ContainsKey(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString() + uniformItemId) == false
-		   && !LocalSave.HasKey(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString() + uniformItemId))
+		if(ItemMgr.Instance.newItemList.ContainsKey(PlayerInforMgr.Instance.playerInfo.id.ToString() + uniformItemId) == false
+		   && !LocalSave.HasKey(PlayerInforMgr.Instance.playerInfo.id.ToString() + uniformItemId))
 		{
-			PluginSingleton<ItemMgr>.Instance.newItemList.Add(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString() + uniformItemId, uniformItemId);
-			LocalSave.SetString(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id.ToString() + uniformItemId, "1");
+			ItemMgr.Instance.newItemList.Add(PlayerInforMgr.Instance.playerInfo.id.ToString() + uniformItemId, uniformItemId);
+			LocalSave.SetString(PlayerInforMgr.Instance.playerInfo.id.ToString() + uniformItemId, "1");
 		}
 	}
 	
@@ -1151,7 +1151,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			}
 		}
 		WinMsg.SendMsg (WinMsgType.UpdateUniformItem, new object[] { PrizeType.Item});
-		PluginSingleton<ActivityMgr>.Instance.RefreshRedFlag();
+		ActivityMgr.Instance.RefreshRedFlag();
 	}
 	
 	void OnSellItem(NetworkPacket _msg)
@@ -1366,10 +1366,10 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		S_TakedownEquipList.data _rcv = _msg.GetPacketData<S_TakedownEquipList.data>();
 		foreach(long _id in _rcv.sId)
 		{
-            var _eq = PluginSingleton<ItemMgr>.Instance.GetEquipInfo(_id);
+            var _eq = ItemMgr.Instance.GetEquipInfo(_id);
 			if (_eq != null)
 			{
-				CardInfo _card = PluginSingleton<CardListMgr>.Instance.GetPlayerCardInfo (_eq.equipCardId);
+				CardInfo _card = CardListMgr.Instance.GetPlayerCardInfo (_eq.equipCardId);
 				if (_card != null)
 				{
 					_card.RemoveCardSuitEquip(_eq.refEquip.SuitID, _eq.refEquip.EquipId);
@@ -1494,7 +1494,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 				continue;
 			
 			int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Rune, rune.runeId);
-			if(PluginSingleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
+			if(ItemMgr.Instance.CheckItemIsNew(uniformItemId))
 				return true;
 		}
 		return false;
@@ -1515,7 +1515,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 				continue;
 			
 			int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Rune, rune.runeId);
-			if(PluginSingleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
+			if(ItemMgr.Instance.CheckItemIsNew(uniformItemId))
 				return true;
 		}
 		return false;
@@ -1526,7 +1526,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		foreach (ItemInfo item in this.itemList.Values) 
 		{
 			int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Item, item.refItem.ID);
-			if(PluginSingleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
+			if(ItemMgr.Instance.CheckItemIsNew(uniformItemId))
 				return true;
 		}
 		return false;
@@ -1537,7 +1537,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		foreach (CardchipInfo.data cardChip in this.cardchipList.Values) 
 		{
 			int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Cardchip, cardChip.chipId);
-			if(PluginSingleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
+			if(ItemMgr.Instance.CheckItemIsNew(uniformItemId))
 				return true;
 		}
 		
@@ -1549,7 +1549,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		foreach (EquipchipInfo.data equipChip in this.equipChipList.Values) 
 		{
 			int uniformItemId = RefUniformItem.GetUniformItemId(PrizeType.Equipchip, equipChip.chipId);
-			if(PluginSingleton<ItemMgr>.Instance.CheckItemIsNew(uniformItemId))
+			if(ItemMgr.Instance.CheckItemIsNew(uniformItemId))
 				return true;
 		}
 		
@@ -1559,7 +1559,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	void OnUpdateCardRuneList(NetworkPacket _msg)
 	{
 		S_UpdateCardRuneList.data _rcv = _msg.GetPacketData<S_UpdateCardRuneList.data>();
-		CardInfo card = PluginSingleton<CardListMgr>.Instance.GetPlayerCardInfo(_rcv.sId);
+		CardInfo card = CardListMgr.Instance.GetPlayerCardInfo(_rcv.sId);
 		// The card is dereferenced without a check, so an sId unknown to CardListMgr throws here.
 		card.equipRuneId = _rcv.runeIds;
 		card.RefreshRune();
@@ -1646,7 +1646,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 				// stats feed that card. Gems that are not equipped (card sid 0) need no refresh.
 				if(item.Key == _rcv.goadJewelSid && item.Value.equipedCardSid > 0)
 				{
-					PluginSingleton<CardListMgr>.Instance.Send_GetCardInfo(item.Value.equipedCardSid);
+					CardListMgr.Instance.Send_GetCardInfo(item.Value.equipedCardSid);
 				}
 			}
 			break;
@@ -1731,7 +1731,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
         // Blocked if the activity cap would be exceeded or the card bag is full; nothing is sent.
         if (CheckHpMore(_itemId, _count))
             return;
-		if (PluginSingleton<CardListMgr>.Instance.CheckLimitCard ()) 
+		if (CardListMgr.Instance.CheckLimitCard ()) 
 			return;
 		
 		Session.session.Send (make_C0805_UseItem.Make (_itemId, _count));
@@ -1750,7 +1750,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			if (item == null)
 				return false;
 			int addHp = RefReward.GetValue(item.RewardList[0], PrizeType.Activity);
-			if (PluginSingleton<PlayerInforMgr>.Instance.playerInfo.activity + addHp * _count > 999)
+			if (PlayerInforMgr.Instance.playerInfo.activity + addHp * _count > 999)
 			{
 				WinMsg.SendMsg (WinMsgType.PopupItemOutLimit, new object[]{ PrizeType.Activity, _itemId, _count });
                 return true;
@@ -1761,7 +1761,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	
 	public void Send_SelectItem(int _itemId, RewardStruct _select,int selectNum)
 	{
-		if (_select.ItemType == PrizeType.Card && PluginSingleton<CardListMgr>.Instance.CheckLimitCard ()) 
+		if (_select.ItemType == PrizeType.Card && CardListMgr.Instance.CheckLimitCard ()) 
 			return;
 		
 		List<int> _list = new List<int>();
@@ -1782,7 +1782,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 
 	public void Send_SynthesisCard(int _chipID, int _count)
 	{
-		if (PluginSingleton<CardListMgr>.Instance.CheckLimitCard ()) 
+		if (CardListMgr.Instance.CheckLimitCard ()) 
 			return;
 		Session.session.Send (make_C0834_SynthesisCard.Make (_chipID, _count));
 	}

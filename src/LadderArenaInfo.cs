@@ -27,8 +27,8 @@ public class LadderArenaInfo : ArenaOpponentInfo
         winRate = _data.winRate;
         // A server id of zero counts as the selected server, so the player is recognised as self
         // when both the server and the cid match.
-        isSelf = (serverId == 0 || serverId == PluginSingleton<PlayerInforMgr>.Instance.selectServer)
-            && cid == PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id;
+        isSelf = (serverId == 0 || serverId == PlayerInforMgr.Instance.selectServer)
+            && cid == PlayerInforMgr.Instance.playerInfo.id;
     }
 
     /// <summary>
