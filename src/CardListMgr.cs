@@ -182,7 +182,7 @@ public partial class CardListMgr : PluginSingleton<CardListMgr>
     /// </summary>
     public static List<CardInfo> GetCardList(Predicate<CardInfo> _redicate, Comparison<CardInfo> _Sort)
     {
-        List<CardInfo> returnData = new List<CardInfo>((CardListMgr.Instance.cardList));
+        List<CardInfo> returnData = new List<CardInfo>(CardListMgr.Instance.cardList);
         if (_redicate != null)
             returnData.RemoveAll(_redicate);
         if (_Sort != null)

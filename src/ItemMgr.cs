@@ -290,7 +290,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	public List<RewardStruct> GetDonateEquipList()
 	{//获取可捐献装备
 		Dictionary<int,RewardStruct> _refEquipCount = new Dictionary<int, RewardStruct> ();
-		List<EquipInfo> _equipList = GetEquipList (new Predicate<EquipInfo> (EquipInfo.PredicateConsume), null);
+		List<EquipInfo> _equipList = GetEquipList (EquipInfo.PredicateConsume, null);
 		foreach (EquipInfo _eq in _equipList) 
 		{
 			if(_eq.equipCardId != 0 || _eq.enhanceLevel > 0 || _eq.HasWashed())//装备在身上或有强化升级
@@ -435,8 +435,6 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			_newCard.AddCardSuitEquip(_suitID, _data.refId);
 			_newCard.RefreshSuitAttrs();
 		}
-
-		return;
 	}
 	
 	void DeleteEquip(long _sid)
@@ -591,7 +589,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			if (_list.Count == 0)
 				continue;
 			// Descending power, so index 0 is the best candidate.
-			_list.Sort (new Comparison<EquipInfo> (ComparerEquipInfo));
+			_list.Sort (ComparerEquipInfo);
 			EquipInfo _onEq = GetEquipInfo(_cardSid, i);
 			if(_onEq == null)
 			{
@@ -745,8 +743,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			_count = _eqList.Count;
 			break;
 		case PrizeType.Card:
-			int refId = _id;
-			List<CardInfo> _cardList = CardListMgr.Instance.GetRefIDList(refId);
+			List<CardInfo> _cardList = CardListMgr.Instance.GetRefIDList(_id);
 			_cardList.Sort(CardInfo.CompareSpendCard);
 			int _index = _cardList.FindIndex((CardInfo card) => {
 				return card.sId == _selfSid;
@@ -899,12 +896,12 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 			}
 		}
 
-		_othListThis.Sort(new Comparison<EquipInfo>(ComparerEquipInfo));
-		_goodListThis.Sort(new Comparison<EquipInfo>(ComparerEquipInfo));
-		_goodListOther.Sort(new Comparison<EquipInfo>(ComparerEquipInfo));
+		_othListThis.Sort(ComparerEquipInfo);
+		_goodListThis.Sort(ComparerEquipInfo);
+		_goodListOther.Sort(ComparerEquipInfo);
 
-		_othListOther.Sort(new Comparison<EquipInfo>(ComparerEquipInfo));
-		_goodListCan.Sort(new Comparison<EquipInfo>(ComparerEquipInfo));
+		_othListOther.Sort(ComparerEquipInfo);
+		_goodListCan.Sort(ComparerEquipInfo);
 		
 		// The five groups are appended onto _othListThis in place, so the returned list is that
 		// same instance.
@@ -1074,7 +1071,7 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 		int _limit = limitGemNum;
 		string _color = _num <= _limit ? "[00FF00]" : "[FF0000]";
 
-		return UnityEngineExtends.FormatColorString(_num.ToString(), _color) + "/" + _limit;
+		return _num.ToString().FormatColorString(_color) + "/" + _limit;
 	}
 
 	public bool CheckLimitGem(bool _pop = true)
@@ -1333,7 +1330,6 @@ public class ItemMgr:PluginSingleton<ItemMgr>
 	{
 		S_AddEquip.data _rcv = _msg.GetPacketData<S_AddEquip.data>();
 		RefreshEquip (_rcv.newEquip);
-		return;
 	}
 	
 	void OnDelEquip(NetworkPacket _msg)
