@@ -180,11 +180,11 @@ public partial class CardListMgr : PluginSingleton<CardListMgr>
     /// <summary>
     /// 根据Predicate和Comparison条件生成角色列表
     /// </summary>
-    public static List<CardInfo> GetCardList(Predicate<CardInfo> _redicate, Comparison<CardInfo> _Sort)
+    public static List<CardInfo> GetCardList(Predicate<CardInfo> _predicate, Comparison<CardInfo> _Sort)
     {
         List<CardInfo> returnData = new List<CardInfo>(CardListMgr.Instance.cardList);
-        if (_redicate != null)
-            returnData.RemoveAll(_redicate);
+        if (_predicate != null)
+            returnData.RemoveAll(_predicate);
         if (_Sort != null)
             returnData.Sort(_Sort);
         return returnData;
